@@ -110,9 +110,9 @@ namespace AdditionalAxes
                     // Index 2 is the third mapping added, the one bound to Value3; reordering the
                     // mappings would hide a different series.
                     this.radChart.SeriesMappings[2].SeriesDefinition.Visibility = SeriesVisibility.Hidden;
-                    // AdditionalYAxes[2] is the third extra axis added, "addtitionaAxisY4", not
-                    // Value3's axis, because seriesMapping1 adds no axis to this collection.
-                    this.radChart.DefaultView.ChartArea.AdditionalYAxes[2].Visibility = Visibility.Collapsed;
+                    // AdditionalYAxes[1] is "addtitionaAxisY3", Value3's axis, because
+                    // seriesMapping1 adds no axis to this collection.
+                    this.radChart.DefaultView.ChartArea.AdditionalYAxes[1].Visibility = Visibility.Collapsed;
                 }
             }
         }
