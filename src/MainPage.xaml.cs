@@ -49,7 +49,7 @@ namespace AdditionalAxes
             }
 
             SeriesMapping seriesMapping1 = new SeriesMapping();
-            seriesMapping1.SeriesDefinition = new BarSeriesDefinition(){AxisName = "addtitionaAxisY1"};
+            seriesMapping1.SeriesDefinition = new BarSeriesDefinition(){AxisName = "additionalAxisY1"};
             seriesMapping1.ItemMappings.Add(new ItemMapping("Category", DataPointMember.XCategory));
             seriesMapping1.ItemMappings.Add(new ItemMapping("Value1", DataPointMember.YValue));
             radChart.SeriesMappings.Add(seriesMapping1);
@@ -57,26 +57,26 @@ namespace AdditionalAxes
             radChart.ItemsSource = data;
 
             SeriesMapping seriesMapping2 = new SeriesMapping();
-            seriesMapping2.SeriesDefinition = new BarSeriesDefinition() { AxisName = "addtitionaAxisY2" };
+            seriesMapping2.SeriesDefinition = new BarSeriesDefinition() { AxisName = "additionalAxisY2" };
             seriesMapping2.ItemMappings.Add(new ItemMapping("Category", DataPointMember.XCategory));
             seriesMapping2.ItemMappings.Add(new ItemMapping("Value2", DataPointMember.YValue));
             // The axis name must match the AxisName on its series definition for the series to
             // plot against it.
-            radChart.DefaultView.ChartArea.AdditionalYAxes.Add(new AxisY() { AxisName = "addtitionaAxisY2" });
+            radChart.DefaultView.ChartArea.AdditionalYAxes.Add(new AxisY() { AxisName = "additionalAxisY2" });
             radChart.SeriesMappings.Add(seriesMapping2);
 
             SeriesMapping seriesMapping3 = new SeriesMapping();
-            seriesMapping3.SeriesDefinition = new BarSeriesDefinition() { AxisName = "addtitionaAxisY3" };
+            seriesMapping3.SeriesDefinition = new BarSeriesDefinition() { AxisName = "additionalAxisY3" };
             seriesMapping3.ItemMappings.Add(new ItemMapping("Category", DataPointMember.XCategory));
             seriesMapping3.ItemMappings.Add(new ItemMapping("Value3", DataPointMember.YValue));
-            radChart.DefaultView.ChartArea.AdditionalYAxes.Add(new AxisY() { AxisName = "addtitionaAxisY3" });
+            radChart.DefaultView.ChartArea.AdditionalYAxes.Add(new AxisY() { AxisName = "additionalAxisY3" });
             radChart.SeriesMappings.Add(seriesMapping3);
 
             SeriesMapping seriesMapping4 = new SeriesMapping();
-            seriesMapping4.SeriesDefinition = new BarSeriesDefinition() { AxisName = "addtitionaAxisY4" };
+            seriesMapping4.SeriesDefinition = new BarSeriesDefinition() { AxisName = "additionalAxisY4" };
             seriesMapping4.ItemMappings.Add(new ItemMapping("Category", DataPointMember.XCategory));
             seriesMapping4.ItemMappings.Add(new ItemMapping("Value4", DataPointMember.YValue));
-            radChart.DefaultView.ChartArea.AdditionalYAxes.Add(new AxisY() { AxisName = "addtitionaAxisY4" });
+            radChart.DefaultView.ChartArea.AdditionalYAxes.Add(new AxisY() { AxisName = "additionalAxisY4" });
             radChart.SeriesMappings.Add(seriesMapping4);
 
             // The hiding is done after layout rather than in the click handler, so the check runs
@@ -110,7 +110,7 @@ namespace AdditionalAxes
                     // Index 2 is the third mapping added, the one bound to Value3; reordering the
                     // mappings would hide a different series.
                     this.radChart.SeriesMappings[2].SeriesDefinition.Visibility = SeriesVisibility.Hidden;
-                    // AdditionalYAxes[1] is "addtitionaAxisY3", Value3's axis, because
+                    // AdditionalYAxes[1] is "additionalAxisY3", Value3's axis, because
                     // seriesMapping1 adds no axis to this collection.
                     this.radChart.DefaultView.ChartArea.AdditionalYAxes[1].Visibility = Visibility.Collapsed;
                 }

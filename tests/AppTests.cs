@@ -16,8 +16,8 @@ namespace AdditionalAxes.Tests
             new Host(this.output);
 
             Assert.Contains("Value1 on the chart's Y axis: Cat1=1 Cat2=2", this.output.ToString());
-            Assert.Contains("Value3 on addtitionaAxisY3 (Visible): Cat1=3 Cat2=6", this.output.ToString());
-            Assert.Contains("Value4 on addtitionaAxisY4 (Visible): Cat1=4 Cat2=8", this.output.ToString());
+            Assert.Contains("Value3 on additionalAxisY3 (Visible): Cat1=3 Cat2=6", this.output.ToString());
+            Assert.Contains("Value4 on additionalAxisY4 (Visible): Cat1=4 Cat2=8", this.output.ToString());
         }
 
         [Fact]
@@ -28,8 +28,8 @@ namespace AdditionalAxes.Tests
 
             host.Click("btnChangeSource");
 
-            Assert.Contains("Value3 on addtitionaAxisY3 (Collapsed): hidden", this.output.ToString());
-            Assert.Contains("Value4 on addtitionaAxisY4 (Visible): Cat1=4 Cat2=8", this.output.ToString());
+            Assert.Contains("Value3 on additionalAxisY3 (Collapsed): hidden", this.output.ToString());
+            Assert.Contains("Value4 on additionalAxisY4 (Visible): Cat1=4 Cat2=8", this.output.ToString());
         }
 
         [Fact]
