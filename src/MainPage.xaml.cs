@@ -19,8 +19,7 @@ namespace AdditionalAxes
 
             // Both loops run i from 1 to 14, giving 14 categories "Cat1" to "Cat14"; item 3 in
             // data, for example, holds 3, 6, 9 and 12.
-            int i = 1;
-            for (; i < 15; i++)
+            for (int i = 1; i < 15; i++)
             {
                 data.Add(
                  new ChartData() 
@@ -33,8 +32,7 @@ namespace AdditionalAxes
                  }
                 );
             }
-            i = 1;
-            for (; i < 15; i++)
+            for (int i = 1; i < 15; i++)
             {
                 data2.Add(
                  new ChartData()
